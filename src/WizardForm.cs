@@ -20,9 +20,7 @@ namespace ElvoLix
     using DevExpress.Utils.Svg;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
-    using DevExpress.XtraEditors.DXErrorProvider;
     using DevExpress.XtraWizard;
-    using DevExpress.XtraWizard.ViewInfo;
     using dnaFusion;
     using ICSharpCode.SharpZipLib.Zip;
     using Newtonsoft.Json;
@@ -208,7 +206,7 @@ namespace ElvoLix
         {
             HttpClient client = new HttpClient();
             Application.UseWaitCursor = true;
-            string URL = "http://files.example/Tools/ELVOLIX/Tags/" + this.txtOOSupportCode.Text + ".json";
+            string URL = System.Configuration.ConfigurationManager.AppSettings["SupportCodeUrl"] + "Tools/ELVOLIX/Tags/" + this.txtOOSupportCode.Text + ".json";
             try
             {
                 var data = await client.GetAsync(URL);
@@ -343,7 +341,7 @@ namespace ElvoLix
             // callback posts label and bar updates back through it, so controls are only touched
             // on the UI thread.
             var synchronizationContext = SynchronizationContext.Current;
-            var extractor = new DataExtractor(this.txtSQLInstance.Text, this.txtDatabaseName.Text, synchronizationContext)
+            var extractor = new DataExtractor(this.txtSQLInstance.Text, this.txtDatabaseName.Text, synchronizationContext, dbHelper.userName, dbHelper.passWord)
             {
                 FtpUpload = this.chkFTPFile.Checked,
                 S3Upload = this.chkS3Upload.Checked,
