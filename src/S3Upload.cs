@@ -24,7 +24,8 @@ namespace ElvoLix
             {
                 using (var client = new AmazonS3Client(new BasicAWSCredentials(settings["S3AccessKey"], settings["S3SecretKey"]), config))
                 {
-                    var request = new PutObjectRequest { BucketName = settings["S3Bucket"], Key = remotePath, FilePath = localFile };
+                    // A plain signed PUT: the body is not sent in signed chunks, which not every S3 endpoint takes.
+                    var request = new PutObjectRequest { BucketName = settings["S3Bucket"], Key = remotePath, FilePath = localFile, UseChunkEncoding = false };
                     request.StreamTransferProgress += (s, e) => this.onProgress?.Invoke("", e.PercentDone, -1);
                     await client.PutObjectAsync(request);
                 }

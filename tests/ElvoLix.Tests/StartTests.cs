@@ -1,7 +1,7 @@
 namespace ElvoLix.Tests
 {
     using System.Diagnostics;
-    using System.Threading.Tasks;
+    using DevExpress.XtraEditors;
     using Xunit;
 
     public class StartTests
@@ -15,10 +15,21 @@ namespace ElvoLix.Tests
                 Assert.Equal("EC Data Extraction Utility " + version, form.Text);
                 Assert.Equal("wizWelcomePage", form.Page().Name);
 
-                form.Press("btnNext");
+                await form.ToSelection();
                 Assert.Equal("wizSelectionPage", form.Page().Name);
-                Assert.Equal("127.0.0.1,14330", form.Find<DevExpress.XtraEditors.TextEdit>("txtSQLInstance").Text);
-                await Task.Yield();
+                Assert.Equal("127.0.0.1,14330", form.Find<TextEdit>("txtSQLInstance").Text);
+                Assert.Equal("DNAFusion", form.Find<TextEdit>("txtDatabaseName").Text);
+            });
+        }
+
+        [Fact]
+        public void CancelClosesTheWizard()
+        {
+            Ui.Run(async form =>
+            {
+                await form.ToSelection();
+                form.Press("btnCancel");
+                await Ui.Until(() => form.IsDisposed, "the wizard to close");
             });
         }
     }
