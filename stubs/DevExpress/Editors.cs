@@ -230,17 +230,18 @@ namespace DevExpress.XtraEditors
 
         public void ShowPopup()
         {
-            var list = new CheckedListBox { CheckOnClick = true, BorderStyle = System.Windows.Forms.BorderStyle.None, Width = this.Width, IntegralHeight = false };
+            var list = new CheckedListBox { CheckOnClick = true, BorderStyle = System.Windows.Forms.BorderStyle.None, IntegralHeight = false };
             foreach (var item in this.Properties.Items)
                 list.Items.Add(item, item.CheckState);
-            list.Height = Math.Min(200, Math.Max(1, list.Items.Count) * list.ItemHeight + 4);
             list.ItemCheck += (s, e) =>
             {
                 this.Properties.Items[e.Index].CheckState = e.NewValue;
                 this.Invalidate();
             };
             this.popup = new ToolStripDropDown { Padding = Padding.Empty };
-            this.popup.Items.Add(new ToolStripControlHost(list) { Padding = Padding.Empty, AutoSize = false, Size = list.Size });
+            var host = new ToolStripControlHost(list) { Padding = Padding.Empty, AutoSize = false, Font = this.Font };
+            host.Size = new Size(this.Width, Math.Min(200, Math.Max(1, list.Items.Count) * list.ItemHeight + 4));
+            this.popup.Items.Add(host);
             this.popup.Closed += (s, e) =>
             {
                 this.popup = null;

@@ -17,14 +17,12 @@ namespace DevExpress.XtraWizard
 
     public class WizardPageChangedEventArgs : EventArgs
     {
-        public WizardPageChangedEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
+        public WizardPageChangedEventArgs(BaseWizardPage page, Direction direction)
         {
-            this.PrevPage = prevPage;
             this.Page = page;
             this.Direction = direction;
         }
 
-        public BaseWizardPage PrevPage { get; }
         public BaseWizardPage Page { get; }
         public Direction Direction { get; }
     }
@@ -81,8 +79,8 @@ namespace DevExpress.XtraWizard
 
         public WizardControl()
         {
-            this.back.Click += (s, e) => this.Move(-1);
-            this.next.Click += (s, e) => this.Move(1);
+            this.back.Click += (s, e) => this.Navigate(-1);
+            this.next.Click += (s, e) => this.Navigate(1);
             this.finish.Click += (s, e) => this.FinishClick?.Invoke(this, new CancelEventArgs());
             this.cancel.Click += (s, e) => this.CancelClick?.Invoke(this, new CancelEventArgs());
             this.Controls.AddRange(new Control[] { this.back, this.next, this.finish, this.cancel });
@@ -146,16 +144,15 @@ namespace DevExpress.XtraWizard
             }
         }
 
-        private void Move(int step)
+        private void Navigate(int step)
         {
-            var prevPage = this.SelectedPage;
-            var index = this.Pages.IndexOf(prevPage) + step;
+            var index = this.Pages.IndexOf(this.SelectedPage) + step;
             if (index < 0 || index >= this.Pages.Count)
                 return;
             this.SelectedPage = this.Pages[index];
             this.LayoutPages();
             this.SelectedPage.RaisePageInit();
-            this.SelectedPageChanged?.Invoke(this, new WizardPageChangedEventArgs(prevPage, this.SelectedPage, step > 0 ? Direction.Forward : Direction.Backward));
+            this.SelectedPageChanged?.Invoke(this, new WizardPageChangedEventArgs(this.SelectedPage, step > 0 ? Direction.Forward : Direction.Backward));
             this.UpdateButtons();
         }
 

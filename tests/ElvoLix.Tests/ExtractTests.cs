@@ -84,35 +84,34 @@ namespace ElvoLix.Tests
         [Fact]
         public async Task FtpUploadPutsTheZipOnTheFtpSite()
         {
-            var folder = Ui.NewFolder();
-            var name = "ftp-" + Guid.NewGuid().ToString("N") + ".zip";
-            var messages = new List<string>();
-            var extractor = Extractor(new ElvoLixTableInfo { TableName = "AllTypes" });
-            extractor.FtpUpload = true;
-            extractor.ZipName = name;
-            extractor.onProgress = (text, table, overall) => { messages.Add(text); return Task.CompletedTask; };
-            await extractor.StartExtracting(folder);
-
-            Assert.StartsWith(name + " successfully uploaded to FTP site", messages.Last());
+            var (zip, message) = await ExtractAndUpload(ftp: true);
+            Assert.StartsWith(Path.GetFileName(zip) + " successfully uploaded to FTP site", message);
             var client = new WebClient { Credentials = new NetworkCredential(ConfigurationManager.AppSettings["FtpUser"], ConfigurationManager.AppSettings["FtpPassword"]) };
-            Assert.Equal(File.ReadAllBytes(Path.Combine(folder, name)), client.DownloadData(ConfigurationManager.AppSettings["FtpUrl"] + name));
+            Assert.Equal(File.ReadAllBytes(zip), client.DownloadData(ConfigurationManager.AppSettings["FtpUrl"] + Path.GetFileName(zip)));
         }
 
         [Fact]
         public async Task S3UploadPutsTheZipInTheBucket()
         {
+            var (zip, message) = await ExtractAndUpload(ftp: false);
+            Assert.Equal(Path.GetFileName(zip) + " successfully uploaded to DRATERIA S3 site.", message);
+            var bucket = ConfigurationManager.AppSettings["SupportCodeUrl"];
+            Assert.Equal(File.ReadAllBytes(zip), new WebClient().DownloadData(bucket + "Tools/ELVOLIX/Uploads/" + Path.GetFileName(zip)));
+        }
+
+        /// <summary>Extracts AllTypes into a uniquely named zip with FTP or S3 upload on; gives the zip and the last progress message.</summary>
+        private static async Task<(string Zip, string Message)> ExtractAndUpload(bool ftp)
+        {
             var folder = Ui.NewFolder();
-            var name = "s3-" + Guid.NewGuid().ToString("N") + ".zip";
+            var name = Guid.NewGuid().ToString("N") + ".zip";
             var messages = new List<string>();
             var extractor = Extractor(new ElvoLixTableInfo { TableName = "AllTypes" });
-            extractor.S3Upload = true;
+            extractor.FtpUpload = ftp;
+            extractor.S3Upload = !ftp;
             extractor.ZipName = name;
             extractor.onProgress = (text, table, overall) => { messages.Add(text); return Task.CompletedTask; };
             await extractor.StartExtracting(folder);
-
-            Assert.Equal(name + " successfully uploaded to DRATERIA S3 site.", messages.Last());
-            var bucket = ConfigurationManager.AppSettings["SupportCodeUrl"];
-            Assert.Equal(File.ReadAllBytes(Path.Combine(folder, name)), new WebClient().DownloadData(bucket + "Tools/ELVOLIX/Uploads/" + name));
+            return (Path.Combine(folder, name), messages.Last());
         }
 
         /// <summary>A DataExtractor set up as BtnExtract_Click sets it up, with FTP and S3 off and a blank zip name.</summary>

@@ -103,7 +103,6 @@ namespace ElvoLix.Tests
         public void AdminModeSavesAPredefinedListAndRefusesAnExistingName()
         {
             var name = "saved-" + Guid.NewGuid().ToString("N");
-            Environment.SetEnvironmentVariable("ELVOLIXAdmin", "1");
             try
             {
                 Ui.Run(async form =>
@@ -131,11 +130,10 @@ namespace ElvoLix.Tests
 
                     await form.SaveAs("Save as predefined item", name);
                     Assert.StartsWith("File already exists", await Ui.Message("Save Error"));
-                });
+                }, admin: true);
             }
             finally
             {
-                Environment.SetEnvironmentVariable("ELVOLIXAdmin", null);
                 File.Delete(name + ".json");
             }
         }

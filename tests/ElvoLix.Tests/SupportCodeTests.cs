@@ -10,32 +10,24 @@ namespace ElvoLix.Tests
         public void ATableListSavedToS3ForASupportCodeIsFetchedBack()
         {
             var code = "code-" + Guid.NewGuid().ToString("N");
-            Environment.SetEnvironmentVariable("ELVOLIXAdmin", "1");
-            try
+            Ui.Run(async form =>
             {
-                Ui.Run(async form =>
-                {
-                    var tables = await form.ToSelection();
-                    var supportCode = form.Find<TextEdit>("txtOOSupportCode");
-                    supportCode.Text = code;
-                    tables.Select("AllTypes", "audits");
-                    await form.SaveAs("Save to S3", "support list");
-                    Assert.Equal("File successfully saved to S3", await Ui.Message("S3 Upload"));
+                var tables = await form.ToSelection();
+                var supportCode = form.Find<TextEdit>("txtOOSupportCode");
+                supportCode.Text = code;
+                tables.Select("AllTypes", "audits");
+                await form.SaveAs("Save to S3", "support list");
+                Assert.Equal("File successfully saved to S3", await Ui.Message("S3 Upload"));
 
-                    tables.UnSelectAll();
-                    form.Press("btnFetchSupportCode");
-                    await Ui.Until(() => tables.SelectedItems.Count == 2, "the fetched tables");
-                    Assert.Equal(new[] { "AllTypes", "audits" }, tables.Selected());
+                tables.UnSelectAll();
+                form.Press("btnFetchSupportCode");
+                await Ui.Until(() => tables.SelectedItems.Count == 2, "the fetched tables");
+                Assert.Equal(new[] { "AllTypes", "audits" }, tables.Selected());
 
-                    supportCode.Text = code + "-unknown";
-                    form.Press("btnFetchSupportCode");
-                    Assert.StartsWith("Unable to fetch support code.", await Ui.Message("Fetch Error"));
-                });
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("ELVOLIXAdmin", null);
-            }
+                supportCode.Text = code + "-unknown";
+                form.Press("btnFetchSupportCode");
+                Assert.StartsWith("Unable to fetch support code.", await Ui.Message("Fetch Error"));
+            }, admin: true);
         }
     }
 }

@@ -25,8 +25,9 @@ namespace ElvoLix.Tests
         private static readonly SynchronizationContext UiThread = StartUiThread();
 
         /// <summary>Runs the wizard logged in to the SQL Server stand-in, as the -u and -p switches would.</summary>
-        public static void Run(Func<WizardForm, Task> script, string password = "elvolix")
+        public static void Run(Func<WizardForm, Task> script, string password = "elvolix", bool admin = false)
         {
+            Environment.SetEnvironmentVariable("ELVOLIXAdmin", admin ? "1" : null);
             dbHelper.userName = "elvolix";
             dbHelper.passWord = password;
             var done = new TaskCompletionSource<bool>();
