@@ -133,7 +133,7 @@ public class Database
     {
         if (!string.IsNullOrEmpty(origin.Table))
         {
-            var declared = this.DeclaredTypes(origin.Catalog, origin.Table).GetValueOrDefault(origin.Column);
+            var declared = this.DeclaredTypes(origin.Catalog, origin.Table).FirstOrDefault(c => c.Name == origin.Column).Type;
             if (declared != null)
                 return Parse(declared);
         }
@@ -159,17 +159,18 @@ public class Database
             : new ColumnType(name);
     }
 
-    private Dictionary<string, string> DeclaredTypes(string catalog, string table)
+    /// <summary>The table's columns in their order, with their declared types.</summary>
+    private List<(string Name, string Type)> DeclaredTypes(string catalog, string table)
     {
         using var command = this.connection.CreateCommand();
-        command.CommandText = $"SELECT name, type FROM pragma_table_info(@table, @catalog)";
+        command.CommandText = "SELECT name, type FROM pragma_table_info(@table, @catalog)";
         command.Parameters.AddWithValue("@table", table);
         command.Parameters.AddWithValue("@catalog", catalog ?? "main");
         using var reader = command.ExecuteReader();
-        var types = new Dictionary<string, string>();
+        var columns = new List<(string, string)>();
         while (reader.Read())
-            types[reader.GetString(0)] = reader.GetString(1);
-        return types;
+            columns.Add((reader.GetString(0), reader.GetString(1)));
+        return columns;
     }
 
     private void NonQuery(string sql, params (string Name, object Value)[] parameters)

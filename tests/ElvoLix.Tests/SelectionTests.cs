@@ -45,6 +45,7 @@ namespace ElvoLix.Tests
                 var tables = await form.ToSelection();
                 var next = form.Find<Button>("btnNext");
                 Assert.False(next.Enabled);
+                Assert.False(form.Find<DropDownButton>("btnSaveAs").Visible || form.Find<SimpleButton>("btnAdvanced").Visible);
 
                 tables.Select("alarms", "audits");
                 Assert.Equal("Selected Tables: 2", form.Find<LabelControl>("lblSelectedCount").Text);
