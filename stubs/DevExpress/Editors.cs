@@ -288,6 +288,7 @@ namespace DevExpress.XtraEditors
             this.ShowDropDownControl?.Invoke(this, new ShowDropDownControlEventArgs());
             if (!(this.DropDownControl is DXPopupMenu menu))
                 return;
+            this.ContextMenuStrip?.Dispose();
             this.ContextMenuStrip = new ContextMenuStrip();
             foreach (var item in menu.Items)
             {

@@ -77,19 +77,19 @@ public class Database
             foreach (var p in parameters)
                 command.Parameters.AddWithValue(p.Key, p.Value ?? DBNull.Value);
             var results = new List<Result>();
-            var origins = new List<List<(string Catalog, string Table, string Column, string TypeName)>>();
+            var origins = new List<List<(string Catalog, string Table, string Column)>>();
             using (var reader = command.ExecuteReader())
             {
                 do
                 {
                     var result = new Result { RecordsAffected = reader.RecordsAffected };
-                    var origin = new List<(string, string, string, string)>();
+                    var origin = new List<(string, string, string)>();
                     if (reader.FieldCount > 0)
                     {
                         foreach (System.Data.DataRow row in reader.GetSchemaTable().Rows)
                         {
                             result.Names.Add((string)row["ColumnName"]);
-                            origin.Add((row["BaseCatalogName"] as string, row["BaseTableName"] as string, row["BaseColumnName"] as string, row["DataTypeName"] as string));
+                            origin.Add((row["BaseCatalogName"] as string, row["BaseTableName"] as string, row["BaseColumnName"] as string));
                         }
                         while (reader.Read())
                         {
@@ -103,9 +103,20 @@ public class Database
                 } while (reader.NextResult());
             }
 
+            var tables = new Dictionary<(string, string), List<(string Name, string Type)>>();
             for (var r = 0; r < results.Count; r++)
                 for (var i = 0; i < origins[r].Count; i++)
-                    results[r].Types.Add(this.TypeOf(origins[r][i], results[r].Rows.Select(row => row[i])));
+                {
+                    var (catalog, table, column) = origins[r][i];
+                    string declared = null;
+                    if (!string.IsNullOrEmpty(table))
+                    {
+                        if (!tables.TryGetValue((catalog, table), out var columns))
+                            tables[(catalog, table)] = columns = this.DeclaredTypes(catalog, table);
+                        declared = columns.FirstOrDefault(c => c.Name == column).Type;
+                    }
+                    results[r].Types.Add(TypeOf(declared, results[r].Rows.Select(row => row[i])));
+                }
             return results;
         }
     }
@@ -129,14 +140,10 @@ public class Database
     /// The SQL Server type of a result column: the declared type of the table column it comes from,
     /// else one that holds the values SQLite gave (whole numbers as int while they fit).
     /// </summary>
-    private ColumnType TypeOf((string Catalog, string Table, string Column, string TypeName) origin, IEnumerable<object> values)
+    private static ColumnType TypeOf(string declared, IEnumerable<object> values)
     {
-        if (!string.IsNullOrEmpty(origin.Table))
-        {
-            var declared = this.DeclaredTypes(origin.Catalog, origin.Table).FirstOrDefault(c => c.Name == origin.Column).Type;
-            if (declared != null)
-                return Parse(declared);
-        }
+        if (declared != null)
+            return Parse(declared);
 
         var value = values.FirstOrDefault(v => v is not DBNull);
         return value switch
