@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Data.SqlTypes;
+using System.Globalization;
 using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
@@ -372,7 +373,7 @@ namespace ElvoLix
                 connection.Open();
                 try
                 {
-                    var selStmt = $"SELECT COUNT(*) FROM [{TableName?.Replace("]", "]]")}]";
+                    var selStmt = $"SELECT COUNT(*) FROM [{cols.First().Value.SchemaOwner}].[{TableName?.Replace("]", "]]")}]";
                     var RecordCnt = 0;
                     using (var cmd = new SqlCommand(selStmt, connection))
                     {
@@ -428,11 +429,18 @@ namespace ElvoLix
                                                 }
                                                 break;
 
+                                            case "date":
                                             case "datetime":
                                             case "datetime2":
                                             case "smalldatetime":
                                                 {
-                                                    field = isDBNULL ? "Null" : $"'{cmdr.GetDateTime(o):yyyy-MM-dd HH:mm:ss}'";
+                                                    field = isDBNULL ? "Null" : $"'{cmdr.GetDateTime(o).ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture)}'";
+                                                }
+                                                break;
+
+                                            case "time":
+                                                {
+                                                    field = isDBNULL ? "Null" : $"'{cmdr.GetTimeSpan(o)}'";
                                                 }
                                                 break;
 
@@ -458,8 +466,15 @@ namespace ElvoLix
                                                 break;
 
                                             case "numeric":
+                                            case "decimal":
                                                 {
                                                     field = isDBNULL ? "Null" : cmdr.GetSqlDecimal(o).ToString();
+                                                }
+                                                break;
+
+                                            case "money":
+                                                {
+                                                    field = isDBNULL ? "Null" : cmdr.GetDecimal(o).ToString(CultureInfo.InvariantCulture);
                                                 }
                                                 break;
 
@@ -483,13 +498,13 @@ namespace ElvoLix
 
                                             case "float":
                                                 {
-                                                    field = isDBNULL ? "Null" : cmdr.GetDouble(o).ToString();
+                                                    field = isDBNULL ? "Null" : cmdr.GetDouble(o).ToString(CultureInfo.InvariantCulture);
                                                 }
                                                 break;
 
                                             case "real":
                                                 {
-                                                    field = isDBNULL ? "Null" : cmdr.GetSqlSingle(o).ToString();
+                                                    field = isDBNULL ? "Null" : cmdr.GetSqlSingle(o).Value.ToString(CultureInfo.InvariantCulture);
                                                 }
                                                 break;
                                         }
@@ -521,6 +536,7 @@ namespace ElvoLix
                 catch (Exception ex)
                 {
                     Console.WriteLine("Exception: {0}", ex.Message);
+                    throw;
                 }
             }
 
@@ -538,7 +554,7 @@ namespace ElvoLix
             }
             else
             {
-                sb.Clear();
+                sb.Clear().Append("0x");
             }
             return sb.ToString();
         }
@@ -581,7 +597,7 @@ namespace ElvoLix
                 sb.AppendFormat("\r\nFROM [{0}].[{1}]\r\n", owner, table);
                 if (!string.IsNullOrEmpty(WhereStmt))
                 {
-                    var wh = WhereStmt.Contains("WHERE") ? "" : "WHERE";
+                    var wh = WhereStmt.TrimStart().StartsWith("WHERE", StringComparison.OrdinalIgnoreCase) ? "" : "WHERE";
                     sb.Append(" " + wh + " " + WhereStmt + "\r\n");
                 }
             }

@@ -153,7 +153,7 @@ namespace ElvoLix
             Application.UseWaitCursor = true;
             try
             {
-                // The upload reads from a new temp file each time. The file is left behind after
+                // The upload reads from a new temp file each time. The file is deleted after
                 // the upload.
                 string tempFile = Path.GetTempFileName();
                 File.WriteAllText(tempFile, JsonConvert.SerializeObject(item));
@@ -163,6 +163,7 @@ namespace ElvoLix
                     XtraMessageBox.Show(uploader.ErrorMessage, "S3 Upload", MessageBoxButtons.OK);
                 else
                     XtraMessageBox.Show("File successfully saved to S3", "S3 Upload", MessageBoxButtons.OK);
+                File.Delete(tempFile);
             }
             finally
             {
@@ -185,10 +186,9 @@ namespace ElvoLix
                 item.ListName = frm.FriendlyName;
             }
 
-            // The file name is relative, so it lands in the current working directory.
-            // LoadPredefinedLists reads from the application base directory by default, and the
-            // two can differ.
-            var fileName = item.ListName + ".json";
+            // The file goes into the application base directory, where LoadPredefinedLists reads
+            // presets by default.
+            var fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, item.ListName + ".json");
             if (File.Exists(fileName))
             {
                 XtraMessageBox.Show("File already exists\r\nPlease select another friendly name", "Save Error", MessageBoxButtons.OK);
@@ -442,7 +442,7 @@ namespace ElvoLix
             foreach(var item in fileLists)
             {
                 var ndx = this.chkComboPredefinedList.Properties.Items.Add(item, CheckState.Unchecked, true);
-                if (item.ListName.Equals("Default Tables", StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(item?.ListName, "Default Tables", StringComparison.OrdinalIgnoreCase))
                     selectedNdx = ndx;
             }
             this.chkComboPredefinedList.Properties.Items.EndUpdate();
@@ -471,6 +471,7 @@ namespace ElvoLix
             }
             catch (Exception exception)
             {
+                this.lbxTables.EndUpdate();
                 this.lblErrorMsg.Text = exception.Message;
             }
             this._tblListInit = true;

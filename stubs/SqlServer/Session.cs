@@ -243,6 +243,8 @@ public class Session
             case "float": w.Write(new byte[] { 0x6D, 8 }); break;
             case "real": w.Write(new byte[] { 0x6D, 4 }); break;
             case "date" or "datetime" or "datetime2" or "smalldatetime": w.Write(new byte[] { 0x6F, 8 }); break;
+            case "money": w.Write(new byte[] { 0x6E, 8 }); break;
+            case "time": w.Write(new byte[] { 0x29, 7 }); break;
             case "numeric" or "decimal": w.Write(new byte[] { 0x6C, 17, (byte)type.Precision, (byte)type.Scale }); break;
             case "uniqueidentifier": w.Write(new byte[] { 0x24, 16 }); break;
             case "varbinary" or "binary" or "image": w.Write((byte)0xA5); w.Write((ushort)8000); break;
@@ -278,6 +280,18 @@ public class Session
                     w.Write((date.Date - new DateTime(1900, 1, 1)).Days);
                     w.Write((uint)Math.Round(date.TimeOfDay.TotalMilliseconds * 0.3));
                 }
+                break;
+            case "money":
+                w.Write((byte)(isNull ? 0 : 8));
+                if (isNull) break;
+                var money = (long)Math.Round(Convert.ToDecimal(value, CultureInfo.InvariantCulture) * 10000);
+                w.Write((int)(money >> 32));
+                w.Write((uint)money);
+                break;
+            case "time":
+                w.Write((byte)(isNull ? 0 : 5));
+                if (!isNull)
+                    w.Write(BitConverter.GetBytes(TimeSpan.Parse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture).Ticks), 0, 5);
                 break;
             case "numeric" or "decimal":
                 if (isNull)

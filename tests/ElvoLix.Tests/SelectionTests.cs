@@ -71,6 +71,8 @@ namespace ElvoLix.Tests
             {
                 new ElvoLixFileList { ListName = "Default Tables", TableNames = { new ElvoLixTableInfo { TableName = "alarms" } } },
                 new ElvoLixFileList { ListName = "Door events", TableNames = { new ElvoLixTableInfo { TableName = "audits", WhereClause = "WHERE AuditID = 1" } } },
+                new ElvoLixFileList { TableNames = { new ElvoLixTableInfo { TableName = "transactions" } } },
+                null,
             };
             for (var i = 0; i < presets.Length; i++)
                 File.WriteAllText(Path.Combine(folder, $"preset{i}.json"), JsonConvert.SerializeObject(presets[i]));
@@ -80,14 +82,14 @@ namespace ElvoLix.Tests
                 {
                     var tables = await form.ToSelection();
                     var items = form.Find<CheckedComboBoxEdit>("chkComboPredefinedList").Properties.Items;
-                    Assert.Equal(new[] { "Default Tables", "Door events" }, items.Select(i => i.ToString()));
+                    Assert.Equal(new[] { "", "", "Default Tables", "Door events" }, items.Select(i => i.ToString()).OrderBy(n => n));
                     Assert.Equal(new[] { "alarms" }, tables.Selected());
                     Assert.True(form.Find<Button>("btnNext").Enabled);
 
                     var combo = form.Find<CheckedComboBoxEdit>("chkComboPredefinedList");
                     combo.ShowPopup();
-                    items[0].CheckState = CheckState.Unchecked;
-                    items[1].CheckState = CheckState.Checked;
+                    items.Single(i => i.ToString() == "Default Tables").CheckState = CheckState.Unchecked;
+                    items.Single(i => i.ToString() == "Door events").CheckState = CheckState.Checked;
                     combo.ClosePopup();
                     await Ui.Until(() => tables.Selected().SequenceEqual(new[] { "audits" }), "the preset's tables");
                     Assert.Equal("WHERE AuditID = 1", ((ElvoLixTableInfo)tables.SelectedItem).WhereClause);
@@ -104,6 +106,7 @@ namespace ElvoLix.Tests
         public void AdminModeSavesAPredefinedListAndRefusesAnExistingName()
         {
             var name = "saved-" + Guid.NewGuid().ToString("N");
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name + ".json");
             try
             {
                 Ui.Run(async form =>
@@ -123,8 +126,8 @@ namespace ElvoLix.Tests
                     saveAs.PerformClick();
                     Assert.False(saveAs.ContextMenuStrip.Items[0].Enabled);
                     await form.SaveAs("Save as predefined item", name);
-                    await Ui.Until(() => File.Exists(name + ".json"), "the saved list");
-                    var saved = JsonConvert.DeserializeObject<ElvoLixFileList>(File.ReadAllText(name + ".json"));
+                    await Ui.Until(() => File.Exists(file), "the saved list");
+                    var saved = JsonConvert.DeserializeObject<ElvoLixFileList>(File.ReadAllText(file));
                     Assert.Equal(name, saved.ListName);
                     Assert.Equal(new[] { "AllTypes", "transactions" }, saved.TableNames.Select(t => t.TableName));
                     Assert.Equal("WHERE EventDateTime > DATEADD(day,-7,GETDATE())", saved.TableNames[1].WhereClause);
@@ -135,7 +138,7 @@ namespace ElvoLix.Tests
             }
             finally
             {
-                File.Delete(name + ".json");
+                File.Delete(file);
             }
         }
     }
