@@ -56,9 +56,9 @@ namespace ElvoLix
                 // Command-line switches override stored credentials, database and instance. A user
                 // name with no password leaves Password unset, and no user name at all falls back
                 // to Windows integrated security.
-                if (util.HasmdLineSwitch("u"))
+                if (util.HasCmdLineSwitch("u"))
                     dbHelper.userName = util.ExtractCmdLineParam("u");
-                if (util.HasmdLineSwitch("p"))
+                if (util.HasCmdLineSwitch("p"))
                     dbHelper.passWord = util.ExtractCmdLineParam("p");
                 if (dbHelper.userName != null)
                 {
@@ -73,9 +73,9 @@ namespace ElvoLix
                     csb.IntegratedSecurity = true;
                 }
 
-                if (util.HasmdLineSwitch("d"))
+                if (util.HasCmdLineSwitch("d"))
                     dbName = util.ExtractCmdLineParam("d");
-                if (util.HasmdLineSwitch("i"))
+                if (util.HasCmdLineSwitch("i"))
                     SQLInstance = util.ExtractCmdLineParam("i");
 
                 csb.InitialCatalog = this.dbName;

@@ -7,7 +7,7 @@ namespace dnaFusion
     /// </summary>
     public static class util
     {
-        public static bool HasmdLineSwitch(string name)
+        public static bool HasCmdLineSwitch(string name)
         {
             return Array.FindIndex(Environment.GetCommandLineArgs(), a => IsSwitch(a, name)) >= 0;
         }
