@@ -78,9 +78,6 @@ namespace ElvoLix
                 if (util.HasCmdLineSwitch("i"))
                     SQLInstance = util.ExtractCmdLineParam("i");
 
-                csb.InitialCatalog = this.dbName;
-                csb.DataSource = this.SQLInstance;
-
                 csb.InitialCatalog = dbName;
                 csb.DataSource = SQLInstance;
                 DbConn = csb.ToString();
@@ -88,13 +85,13 @@ namespace ElvoLix
                 // Each table name has its brackets removed and gets the row filter from
                 // WhereClause, so the three event tables carry a recent-rows filter from the
                 // start. Every other table gets an empty clause.
-                var foo = new DatabaseReader(DbConn, "System.Data.SqlClient").AllTables()
+                var tables = new DatabaseReader(DbConn, "System.Data.SqlClient").AllTables()
                     .Select(r => new ElvoLixTableInfo() { TableName = r.Name.ExtractBrackets(), WhereClause = this.WhereClause(r.Name.ExtractBrackets()) }).ToArray();
 
                 // The list box shows tables in this order, so the element type decides the sorting
                 // through its own comparison.
-                Array.Sort(foo);
-                return foo;
+                Array.Sort(tables);
+                return tables;
             });
             this._tskLoadFileList = Task.Run(()=>
             {
@@ -350,9 +347,7 @@ namespace ElvoLix
                 ZipName = this.txtZipName.Text,
                 onProgress = async (string tableName, int tableProg, int overallProg) =>
                 {
-                    var sc = synchronizationContext;
-
-                    sc.Post(o =>
+                    synchronizationContext.Post(o =>
                     {
                         string text = (string)o;
                         // An empty or null table name leaves the label showing the previous text.
@@ -365,14 +360,14 @@ namespace ElvoLix
                     // posted.
                     if (tableProg > -1)
                     {
-                        sc.Post(o =>
+                        synchronizationContext.Post(o =>
                         {
                             progBarTable.Position = (int)o;
                         }, tableProg);
                     }
                     if (overallProg > -1)
                     {
-                        sc.Post(o =>
+                        synchronizationContext.Post(o =>
                         {
                             progBarOverall.Position = (int)o;
                         }, overallProg);
