@@ -178,8 +178,8 @@ namespace ElvoLix
 
                             if (onProgress != null)
                             {
-                                var tm = (int)(((double)fileCount / (double)_tableNames.Count) * 100L);
-                                await onProgress(tableName.TableName, 0, tm);
+                                var percent = (int)(((double)fileCount / _tableNames.Count) * 100L);
+                                await onProgress(tableName.TableName, 0, percent);
                             }
 
                             await ExtractData(tableName.TableName, columns, selStmt, (s) =>
@@ -204,8 +204,8 @@ namespace ElvoLix
                             fileCount++;
                             if (onProgress != null)
                             {
-                                var tm = (int)(((double) fileCount / (double) _tableNames.Count) * 100L);
-                                await onProgress(tableName.TableName, 100, tm);
+                                var percent = (int)(((double)fileCount / _tableNames.Count) * 100L);
+                                await onProgress(tableName.TableName, 100, percent);
                             }
                         }
 
@@ -297,7 +297,7 @@ namespace ElvoLix
                 {
                     if (onProgress != null)
                     {
-                        await onProgress($"Successfully saved " + fullZipName, 100, -1);
+                        await onProgress("Successfully saved " + fullZipName, 100, -1);
                     }
                 }
 
@@ -320,7 +320,7 @@ namespace ElvoLix
             {
                 var endPos = fn.IndexOf("%", curPos + 1, StringComparison.Ordinal);
 
-                fn = string.Format($"{{0}}{{1:" + fn.Substring(curPos + 1, endPos - curPos - 1) + "}" + "{2}", fn.Substring(0, curPos), DateTime.Now, fn.Substring(endPos + 1));
+                fn = string.Format("{0}{1:" + fn.Substring(curPos + 1, endPos - curPos - 1) + "}" + "{2}", fn.Substring(0, curPos), DateTime.Now, fn.Substring(endPos + 1));
             }
 
             return fn;
@@ -373,9 +373,9 @@ namespace ElvoLix
                 connection.Open();
                 try
                 {
-                    var selStmt = $"SELECT COUNT(*) FROM [{cols.First().Value.SchemaOwner}].[{TableName?.Replace("]", "]]")}]";
+                    var countStmt = $"SELECT COUNT(*) FROM [{cols.First().Value.SchemaOwner}].[{TableName?.Replace("]", "]]")}]";
                     var RecordCnt = 0;
-                    using (var cmd = new SqlCommand(selStmt, connection))
+                    using (var cmd = new SqlCommand(countStmt, connection))
                     {
                         RecordCnt = (int)cmd.ExecuteScalar();
                     }
@@ -425,7 +425,7 @@ namespace ElvoLix
                                             case "nchar":
                                             case "ntext":
                                                 {
-                                                    field = isDBNULL ? "Null" : $"{"N'"}{EscapeString(cmdr.GetString(o))}{"\'"}";
+                                                    field = isDBNULL ? "Null" : $"N'{EscapeString(cmdr.GetString(o))}'";
                                                 }
                                                 break;
 
@@ -486,7 +486,7 @@ namespace ElvoLix
 
                                             case "uniqueidentifier":
                                                 {
-                                                    field = isDBNULL ? "Null" : $"{"N'"}{cmdr.GetGuid(o).ToString()}{"\'"}";
+                                                    field = isDBNULL ? "Null" : $"N'{cmdr.GetGuid(o)}'";
                                                 }
                                                 break;
 
@@ -526,8 +526,8 @@ namespace ElvoLix
                                 rowNdx++;
                                 if (onProgress != null)
                                 {
-                                    var tm = (int)(((double)rowNdx / (double)RecordCnt) * 100L);
-                                    await onProgress("", tm, -1);
+                                    var percent = (int)(((double)rowNdx / RecordCnt) * 100L);
+                                    await onProgress("", percent, -1);
                                 }
                             }
                         }
