@@ -552,10 +552,6 @@ namespace ElvoLix
                 reader.GetBytes(ordinal, 0, blob, 0, (int)blobSize);
                 sb.Append(BitConverter.ToString(blob).Replace("-", ""));
             }
-            else
-            {
-                sb.Clear().Append("0x");
-            }
             return sb.ToString();
         }
 
